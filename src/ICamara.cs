@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public interface ICamara
+{
+    void click();
+    void launch(int id);
+}
