@@ -26,11 +26,11 @@ public class CamMenu : MonoBehaviour , ICamara
      switch (id){
            
         case 0:
-            new G().interact(4);
+            new GameData().interact(4);
             break;
        
         case 1:
-            new G().interact(5);
+            new GameData().interact(5);
             break;
         case 2:
             control.settings();
@@ -71,8 +71,8 @@ public class CamMenu : MonoBehaviour , ICamara
     }
 
     void Start(){
-        if(!G.buy)
-            new G().interact(2);
+        if(!GameData.buy)
+            new GameData().interact(2);
 
 
             withSound=PlayerPrefs.GetInt("sonido")==1? false:true;
@@ -82,7 +82,7 @@ public class CamMenu : MonoBehaviour , ICamara
     }
 
     public void comprado(){
-        G.buy=true;
+        GameData.buy=true;
 
         control.comprado();
         

@@ -9,7 +9,7 @@ public class CamMenuC : MonoBehaviour
     int tipo;
 
     void Awake(){
-        G.ids=0;
+        GameData.ids=0;
         Application.targetFrameRate=60;
     }
 
@@ -29,12 +29,12 @@ void setColor(){
     }
 
     public void free(int n){
-        G.TipoCarga=0;
-        G.levelType=n;
+        GameData.TipoCarga=0;
+        GameData.levelType=n;
         transform.GetChild(1).gameObject.SetActive(false);
         transform.GetChild(2).gameObject.SetActive(true);
        
-        if(!G.zombie)
+        if(!GameData.zombie)
             SceneManager.LoadSceneAsync("Juego");
         else
             SceneManager.LoadSceneAsync("zombie");
@@ -54,13 +54,13 @@ void setColor(){
             p.GetChild(1).gameObject.SetActive(true);
             p.GetChild(2).gameObject.SetActive(true);
             colorPlay();
-            G.zombie=false;
+            GameData.zombie=false;
         }
         else{
             setNiveles(1);
             m.material.SetTexture("_MainTex",z);
             colorZombie();
-            G.zombie=true;
+            GameData.zombie=true;
         }
          
 
@@ -81,10 +81,10 @@ void setColor(){
     }
 
     public void timeMode(){
-        G.TipoCarga=2;
+        GameData.TipoCarga=2;
         transform.GetChild(1).gameObject.SetActive(false);
         transform.GetChild(2).gameObject.SetActive(true);
-        G.zombie=false;
+        GameData.zombie=false;
         SceneManager.LoadSceneAsync("Juego");
     }
 

@@ -39,10 +39,10 @@ public class CamSet : MonoBehaviour , ICamara
             setControl();
             break;
         case 3:
-            new G().interact(10);
+            new GameData().interact(10);
             break;
         case 4:
-            new G().interact(11);
+            new GameData().interact(11);
             break;
             
     }
@@ -106,7 +106,7 @@ public class CamSet : MonoBehaviour , ICamara
     }
 
     public void comprado(){
-        G.buy=true;
+        GameData.buy=true;
 
     }
  

@@ -167,7 +167,7 @@ public class JuegoCam : MonoBehaviour,ICamara,Ijuego  {
 			tiempo.setTea(map.getTiempo(),map.getTiempo()==0 ? true:false);
 			if(GameData.ids!=0)GameData.TipoCarga=2;
 		}else if(GameData.TipoCarga==2){
-			map=new Maps("http://203.0.113.10/maze/get.aspx");
+			map=new Maps(GameData.servidor+"get.aspx");
 			map.parse(this);
 			tiempo.setTea(map.getTiempo(),false);
 		}
@@ -446,7 +446,7 @@ public class JuegoCam : MonoBehaviour,ICamara,Ijuego  {
 			int idi=GameData.TipoCarga==2 ? GameData.ids:0;
 			WWWForm form=new WWWForm();
 			form.AddBinaryData("uno",map.getBytes());
-			WWW w=new WWW("http://203.0.113.10/maze/set.aspx?n="+idi,form);
+			WWW w=new WWW(GameData.servidor+"set.aspx?n="+idi,form);
 			yield return w;
 		}
 	}

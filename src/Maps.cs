@@ -20,7 +20,7 @@ public class Maps {
             Thread.Sleep(200);
         }
         if (www.bytes.Length == 0) {
-            new G().interact(0);
+            new GameData().interact(0);
             //regresa Error
             SceneManager.LoadScene("Menu");
             error = true;
@@ -118,7 +118,7 @@ public class Maps {
             xmlg = (XmlObj)ser.Deserialize(fs1);
         }
         tiempo = xmlg.tiempo;
-        G.ids = xmlg.ids;
+        GameData.ids = xmlg.ids;
         foreach (Objx item in xmlg.l) {
             c.cargaObj(item.tipo,item.pos,item.rot);
         }

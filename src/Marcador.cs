@@ -21,7 +21,7 @@ public class Marcador : MonoBehaviour {
         int seconds = (int)f % 60;
         int minutes = (int)f / 60;
         text.text = "" + string.Format("{0:00}:{1:00}", minutes, seconds);
-        if (G.TipoCarga==0) {
+        if (GameData.TipoCarga==0) {
             Destroy(transform.GetChild(5).gameObject);
         }
     }

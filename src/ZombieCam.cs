@@ -81,8 +81,8 @@ public class ZombieCam : MonoBehaviour, ICamara, Ijuego {
         setControles();
         cargaCustom();
         inicia();
-        if (!G.buy) {
-            new G().interact(6);
+        if (!GameData.buy) {
+            new GameData().interact(6);
         }
     }
 
@@ -107,8 +107,8 @@ public class ZombieCam : MonoBehaviour, ICamara, Ijuego {
         
         int a = PlayerPrefs.GetInt("p");
         if (textura[a] == "random") {
-            if (G.TipoCarga == 1) {
-                a = G.TexMono;
+            if (GameData.TipoCarga == 1) {
+                a = GameData.TexMono;
             } else {
                 a = UnityEngine.Random.Range(0, textura.Length - 1);
             }
@@ -116,11 +116,11 @@ public class ZombieCam : MonoBehaviour, ICamara, Ijuego {
         Texture t = (Texture)Resources.Load(textura[a]);
         SkinnedMeshRenderer r = craft.transform.GetChild(0).GetComponent<SkinnedMeshRenderer>();
         r.material.SetTexture("_MainTex",t);
-        G.TexMono = (byte)a;
+        GameData.TexMono = (byte)a;
         a = PlayerPrefs.GetInt("s");
         if (stage[a] == "ran") {
-            if (G.TipoCarga == 1) {
-                a = G.TexStage;
+            if (GameData.TipoCarga == 1) {
+                a = GameData.TexStage;
             } else {
                 a = UnityEngine.Random.Range(0, stage.Length - 1);
             }
@@ -135,32 +135,32 @@ public class ZombieCam : MonoBehaviour, ICamara, Ijuego {
         puerta.transform.GetChild(1).GetComponent<MeshRenderer>().material = mat;
 
         piso.material.SetTexture("_MainTex", a1);
-        G.TexStage = (byte)a;
+        GameData.TexStage = (byte)a;
     }
 
     private void inicia() {
         tipoCam = false;
         Maps map = null;
-        if (G.TipoCarga == 0) {
+        if (GameData.TipoCarga == 0) {
             maze = new GeneraMaze(this);
-            int max = UnityEngine.Random.Range(mn[G.levelType].min, mn[G.levelType].max);
-            int maxZ = UnityEngine.Random.Range(mn[G.levelType].min, mn[G.levelType].max);
+            int max = UnityEngine.Random.Range(mn[GameData.levelType].min, mn[GameData.levelType].max);
+            int maxZ = UnityEngine.Random.Range(mn[GameData.levelType].min, mn[GameData.levelType].max);
             maze.Generar(max, maxZ, true);
             //Me aseguro que haya un zombie
-            if (zombiesNum == 0 && G.TipoCarga != 1) {
+            if (zombiesNum == 0 && GameData.TipoCarga != 1) {
                 putZombies(new Vector3(ultimos.x, 0, ultimos.z + 3));
             }
             map = new Maps(padre);
             tiempo.setTea(0f,true);
-        } else if (G.TipoCarga == 1) {
+        } else if (GameData.TipoCarga == 1) {
             map = new Maps();
             map.parse(this);
             tiempo.setTea(map.getTiempo(), map.getTiempo() == 0f ? true : false);
-            if (G.ids != 0) {
-                G.TipoCarga = 2;
+            if (GameData.ids != 0) {
+                GameData.TipoCarga = 2;
             }
-        } else if (G.TipoCarga == 2) {
-            map = new Maps("http://203.0.113.10/maze/get.aspx");
+        } else if (GameData.TipoCarga == 2) {
+            map = new Maps(GameData.servidor + "get.aspx");
             map.parse(this);
             tiempo.setTea(map.getTiempo(),false);
         }
@@ -228,8 +228,8 @@ public class ZombieCam : MonoBehaviour, ICamara, Ijuego {
     }
 
     public void winner() {
-        if (!G.buy) {
-            new G().showFull();
+        if (!GameData.buy) {
+            new GameData().showFull();
         }
 
         Fx(5);
@@ -242,8 +242,8 @@ public class ZombieCam : MonoBehaviour, ICamara, Ijuego {
 
     public void gameOver()
     {
-        if (!G.buy) {
-            new G().showFull();
+        if (!GameData.buy) {
+            new GameData().showFull();
         }
         Fx(7);
         //termina el juego
@@ -268,7 +268,7 @@ public class ZombieCam : MonoBehaviour, ICamara, Ijuego {
     }
 
     public void alto() {
-        craft.alto();
+        craft.Stop();
     }
 
     private void zoom() {
@@ -466,20 +466,20 @@ public class ZombieCam : MonoBehaviour, ICamara, Ijuego {
                 SceneManager.LoadScene("Menu");
                 break;
             case 3:
-                G.TipoCarga = 1;
+                GameData.TipoCarga = 1;
                 Time.timeScale = 1;
-                if (!G.zombie) {
+                if (!GameData.zombie) {
                     SceneManager.LoadScene("Juego");
                 } else {
                     SceneManager.LoadScene("zombie");
                 }
                 break;
             case 4:
-                if (G.TipoCarga == 1) {
-                    G.TipoCarga = 0;
+                if (GameData.TipoCarga == 1) {
+                    GameData.TipoCarga = 0;
                 }
                 Time.timeScale = 1;
-                if (!G.zombie) {
+                if (!GameData.zombie) {
                     SceneManager.LoadScene("Juego");
                 } else {
                     SceneManager.LoadScene("zombie");
@@ -509,12 +509,12 @@ public class ZombieCam : MonoBehaviour, ICamara, Ijuego {
     }
 
     private IEnumerator sube(Maps map) {
-        if (G.levelType != 0) {
+        if (GameData.levelType != 0) {
             yield return null;
-            int n = (G.TipoCarga == 2) ? G.ids : 0 ;
+            int n = (GameData.TipoCarga == 2) ? GameData.ids : 0 ;
             WWWForm form = new WWWForm();
             form.AddBinaryData("uno", map.getBytes());
-            WWW w = new WWW("http://203.0.113.10/maze/set.aspx?n=" + n, form);
+            WWW w = new WWW(GameData.servidor + "set.aspx?n=" + n, form);
             yield return w;
         }
     }
