@@ -15,7 +15,6 @@ public class AndroidJavaObject {
 }
 
 public class AndroidJavaClass : AndroidJavaObject {
-	public AndroidJavaClass() { }
 	public AndroidJavaClass(string className) { }
 }
 }
