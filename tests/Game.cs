@@ -80,6 +80,7 @@ public sealed class Game : IDisposable {
 	public void Dispose() {
 		process.Kill();
 		process.WaitForExit();
+		Directory.Delete(data, true);
 	}
 }
 
