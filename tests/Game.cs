@@ -72,6 +72,12 @@ public sealed class Game : IDisposable {
 		return (walls, walls.Where(w => !w.Item3).Max(w => w.Item1) + 1, walls.Max(w => w.Item2));
 	}
 
+	// Every outer wall stands (the door among them).
+	public static void AssertClosed(HashSet<(int, int, bool)> walls, int ancho, int largo) {
+		for (int c = 0; c < ancho; c++) Assert.True(walls.Contains((c, 0, false)) && walls.Contains((c, largo, false)));
+		for (int r = 0; r < largo; r++) Assert.True(walls.Contains((0, r, true)) && walls.Contains((ancho, r, true)));
+	}
+
 	public XElement[] Objects() => XDocument.Load(Path.Combine(data, "actual.xml")).Descendants("Obj").ToArray();
 
 	// The active objects under the maze, as `look` prints them.

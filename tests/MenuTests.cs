@@ -62,8 +62,7 @@ public class MenuTests {
 		var (walls, ancho, largo) = Game.Walls(objects);
 		Assert.InRange(ancho, 9, 11);
 		Assert.InRange(largo, 9, 11);
-		for (int c = 0; c < ancho; c++) Assert.True(walls.Contains((c, 0, false)) && walls.Contains((c, largo, false)));
-		for (int r = 0; r < largo; r++) Assert.True(walls.Contains((0, r, true)) && walls.Contains((ancho, r, true)));
+		Game.AssertClosed(walls, ancho, largo);
 		Assert.Single(objects, o => (int)o.Element("tipo") == 2);
 		Assert.Equal(padlocks, objects.Count(o => (int)o.Element("tipo") == 1));
 		// A tree: every cell reached from the start, with one wall fewer than all for each other cell.

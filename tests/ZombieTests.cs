@@ -16,8 +16,7 @@ public class ZombieTests {
 		using Game g = Zombies(out string briefing);
 		Assert.Contains("let them <color=#F9C094FF>catch you</color>", briefing);
 		var (walls, ancho, largo) = Game.Walls(g.Objects());
-		for (int c = 0; c < ancho; c++) Assert.True(walls.Contains((c, 0, false)) && walls.Contains((c, largo, false)));
-		for (int r = 0; r < largo; r++) Assert.True(walls.Contains((0, r, true)) && walls.Contains((ancho, r, true)));
+		Game.AssertClosed(walls, ancho, largo);
 		Assert.True(walls.Count < 2 * ancho * largo + ancho + largo - (ancho * largo - 1));
 		string[] asleep = Lines(g.Run("look"));
 		Assert.NotEmpty(asleep);

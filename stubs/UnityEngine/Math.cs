@@ -32,7 +32,7 @@ public struct Vector3 {
 	public override int GetHashCode() => HashCode.Combine(x, y, z);
 	public override string ToString() => FormattableString.Invariant($"({x:0.00}, {y:0.00}, {z:0.00})");
 
-	internal static float Magnitude(Vector3 v) => (float)Math.Sqrt(v.x * v.x + v.y * v.y + v.z * v.z);
+	public static float Magnitude(Vector3 vector) => (float)Math.Sqrt(vector.x * vector.x + vector.y * vector.y + vector.z * vector.z);
 
 	public static Vector3 ClampMagnitude(Vector3 vector, float maxLength) {
 		float m = Magnitude(vector);
