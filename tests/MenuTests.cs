@@ -33,6 +33,10 @@ public class MenuTests {
 		string again = g.Run("tap 0", "tap 2");
 		Assert.Contains("text UI/Sound: Sound OFF", again);
 		Assert.Contains("text UI/Control: Control RIGHT", again);
+		string hud = g.Run("tap 0", "tap 3", "tap 7", "tap -1", "look");
+		Assert.Contains("HUD/JoystickRight/Bolita", hud);
+		Assert.Contains("HUD/ButtonsRight/Button11", hud);
+		Assert.DoesNotContain("Left", hud);
 	}
 
 	[Fact]
@@ -57,7 +61,11 @@ public class MenuTests {
 	[Fact]
 	public void LevelIsAClosedPerfectMazeWithOneDoor() {
 		using Game g = new();
-		int padlocks = Game.Padlocks(g.Run("tap 3", "tap 7"));
+		int padlocks = Game.Padlocks(g.Run("tap 5", "tap 1", "tap 3", "tap 0", "tap 3", "tap 7"));
+		string look = g.Run("look");
+		Assert.Matches(@"\nCraft/Body \(.*\) texture zombie\n", look);
+		Assert.Matches(@"\nFloor \(.*\) texture a1\n", look);
+		Assert.Matches(@"\nMaze/pared\(Clone\) \(.*\) texture a2\n", look);
 		XElement[] objects = g.Objects();
 		var (walls, ancho, largo) = Game.Walls(objects);
 		Assert.InRange(ancho, 9, 11);
