@@ -44,6 +44,13 @@ public sealed class Game : IDisposable {
 	// What the commands print, up to a tap of a button that no scene has.
 	public string Run(params string[] commands) => Send(commands).Send("tap 99").Until("^no button 99$");
 
+	// Picks a level from the menu (7 is levelType 0, 8 is 1) and starts it; gives its padlocks.
+	public int Play(string level) {
+		int n = Padlocks(Run("tap 3", level));
+		Run("tap -1");
+		return n;
+	}
+
 	// Breaks every padlock of a started level, one a touch, then looks.
 	public string Break(int padlocks, float pause = 1) {
 		for (int i = 0; i < padlocks; i++) Send("touch Moneda(Clone)", "wait " + pause);
@@ -71,6 +78,9 @@ public sealed class Game : IDisposable {
 		}
 		return (walls, walls.Where(w => !w.Item3).Max(w => w.Item1) + 1, walls.Max(w => w.Item2));
 	}
+
+	// The walls of a perfect maze: all of them, less one for each cell but the first.
+	public static int Perfect(int ancho, int largo) => 2 * ancho * largo + ancho + largo - (ancho * largo - 1);
 
 	// Every outer wall stands (the door among them).
 	public static void AssertClosed(HashSet<(int, int, bool)> walls, int ancho, int largo) {

@@ -14,8 +14,7 @@ public class LevelTests {
 	static Game Level(out int padlocks, params string[] before) {
 		Game g = new();
 		g.Run(before);
-		padlocks = Game.Padlocks(g.Run("tap 3", "tap 7"));
-		g.Run("tap -1");
+		padlocks = g.Play("tap 7");
 		return g;
 	}
 

@@ -74,7 +74,7 @@ public class MenuTests {
 		Assert.Single(objects, o => (int)o.Element("tipo") == 2);
 		Assert.Equal(padlocks, objects.Count(o => (int)o.Element("tipo") == 1));
 		// A tree: every cell reached from the start, with one wall fewer than all for each other cell.
-		Assert.Equal(2 * ancho * largo + ancho + largo - (ancho * largo - 1), walls.Count);
+		Assert.Equal(Game.Perfect(ancho, largo), walls.Count);
 		HashSet<(int, int)> seen = new() { (0, 0) };
 		Queue<(int c, int r)> queue = new(seen);
 		while (queue.Count > 0) {

@@ -5,10 +5,9 @@ using Xunit;
 public class ServerTests {
 	static float Tiempo(string map) => (float)XDocument.Parse(map).Root.Element("tiempo");
 
-	// Wins a level of that button (7 is levelType 0, 8 is 1); gives its padlocks and time.
+	// Wins a level of that button; gives its padlocks and time.
 	static (int padlocks, string time) Won(Game g, string level, float pause = 1) {
-		int n = Game.Padlocks(g.Run("tap 3", level));
-		g.Run("tap -1");
+		int n = g.Play(level);
 		return (n, Game.Time(g.Win(n, pause)));
 	}
 

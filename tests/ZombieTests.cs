@@ -17,7 +17,7 @@ public class ZombieTests {
 		Assert.Contains("let them <color=#F9C094FF>catch you</color>", briefing);
 		var (walls, ancho, largo) = Game.Walls(g.Objects());
 		Game.AssertClosed(walls, ancho, largo);
-		Assert.True(walls.Count < 2 * ancho * largo + ancho + largo - (ancho * largo - 1));
+		Assert.True(walls.Count < Game.Perfect(ancho, largo));
 		string[] asleep = Lines(g.Run("look"));
 		Assert.NotEmpty(asleep);
 		Assert.All(asleep, z => Assert.EndsWith(" x 0", z));
