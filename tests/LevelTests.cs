@@ -1,4 +1,4 @@
-// Jobs 5, 6, 7 and 10: moving, padlocks and the door, pause and replay, sounds and ads.
+// A level: moving, padlocks and the door, pause and replay, sounds and ads.
 using System.Text.RegularExpressions;
 using System.Xml.Linq;
 using Xunit;

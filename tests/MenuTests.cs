@@ -1,4 +1,4 @@
-// Jobs 1 to 4: the menu, the settings, the custom screen and a generated maze level.
+// The menu, the settings, the custom screen and a generated maze level.
 using System.Text.RegularExpressions;
 using System.Xml.Linq;
 using Xunit;

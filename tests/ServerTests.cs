@@ -1,4 +1,4 @@
-// Job 8 and the upload of job 6, against the maps server stand-in.
+// The time mode and the upload of won levels, against the maps server stand-in.
 using System.Xml.Linq;
 using Xunit;
 

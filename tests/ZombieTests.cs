@@ -1,4 +1,4 @@
-// Job 9: the zombie mode.
+// The zombie mode.
 using System.Text.RegularExpressions;
 using Xunit;
 
