@@ -99,13 +99,13 @@ public class JuegoCam : MonoBehaviour,ICamara,Ijuego  {
 		return default(Vector3);
 	}
 	private void setControles(){
-		bool score=PlayerPrefs.GetInt("control")==1 ? false:true;
+		bool izquierda=PlayerPrefs.GetInt("control")==1 ? false:true;
 		
 		Transform canvas=UICanvas.transform.GetChild(0);
 		
 		// Destroy takes effect at the end of the frame, so the second index still points at the
 		// original child.
-		if(score){
+		if(izquierda){
 			Destroy(canvas.GetChild(1).gameObject);
 			Destroy(canvas.GetChild(4).gameObject);
 		}else{
@@ -155,9 +155,9 @@ public class JuegoCam : MonoBehaviour,ICamara,Ijuego  {
 		Maps map=null;
 		if(GameData.TipoCarga==0){
 			maze=new GeneraMaze(this);
-			int ma=Random.Range(mn[GameData.levelType].min,mn[GameData.levelType].max);
-			int mo=Random.Range(mn[GameData.levelType].min,mn[GameData.levelType].max);
-			maze.Generar(ma,mo,true);
+			int ancho=Random.Range(mn[GameData.levelType].min,mn[GameData.levelType].max);
+			int largo=Random.Range(mn[GameData.levelType].min,mn[GameData.levelType].max);
+			maze.Generar(ancho,largo,true);
 			map=new Maps(padre);
 			tiempo.setTea(0,true);
 		}else if(GameData.TipoCarga==1){
@@ -443,10 +443,10 @@ public class JuegoCam : MonoBehaviour,ICamara,Ijuego  {
 			yield return null;
 			// Posts the map bytes in form field "uno", with n set to the server id for server maps
 			// and 0 otherwise. levelType 0 is never uploaded, and the response is not read.
-			int idi=GameData.TipoCarga==2 ? GameData.ids:0;
+			int id=GameData.TipoCarga==2 ? GameData.ids:0;
 			WWWForm form=new WWWForm();
 			form.AddBinaryData("uno",map.getBytes());
-			WWW w=new WWW(GameData.servidor+"set.aspx?n="+idi,form);
+			WWW w=new WWW(GameData.servidor+"set.aspx?n="+id,form);
 			yield return w;
 		}
 	}

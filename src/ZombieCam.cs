@@ -91,9 +91,9 @@ public class ZombieCam : MonoBehaviour, ICamara, Ijuego {
     }
 
     private void setControles() {
-        bool c = (PlayerPrefs.GetInt("control") == 1) ? false : true ;
+        bool izquierda = (PlayerPrefs.GetInt("control") == 1) ? false : true ;
         Transform t = UICanvas.transform.GetChild(0);
-        if (c) {//Nueva forma
+        if (izquierda) {//Nueva forma
             Destroy(t.GetChild(1).gameObject);
             Destroy(t.GetChild(4).gameObject);
         } else {
