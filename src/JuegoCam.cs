@@ -159,17 +159,17 @@ public class JuegoCam : MonoBehaviour,ICamara,Ijuego  {
 			int largo=Random.Range(mn[GameData.levelType].min,mn[GameData.levelType].max);
 			maze.Generar(ancho,largo,true);
 			map=new Maps(padre);
-			tiempo.setTea(0,true);
+			tiempo.setTiempo(0,true);
 		}else if(GameData.TipoCarga==1){
 			map=new Maps();
 			map.parse(this);
 			// A nonzero id switches to TipoCarga 2, so winning uploads under that id.
-			tiempo.setTea(map.getTiempo(),map.getTiempo()==0 ? true:false);
+			tiempo.setTiempo(map.getTiempo(),map.getTiempo()==0 ? true:false);
 			if(GameData.ids!=0)GameData.TipoCarga=2;
 		}else if(GameData.TipoCarga==2){
 			map=new Maps(GameData.servidor+"get.aspx");
 			map.parse(this);
-			tiempo.setTea(map.getTiempo(),false);
+			tiempo.setTiempo(map.getTiempo(),false);
 		}
 		tiempoFormato=tiempo.wtiempo();
 		offset=transform.position;

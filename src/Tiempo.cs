@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 public class Tiempo : MonoBehaviour {
     
-    private float tt;
+    private float actual;
     private float original;
 
     private Text text;
@@ -18,9 +18,9 @@ public class Tiempo : MonoBehaviour {
         activa = true;
     }
 
-    public void setTea(float objx,bool obj) {
-        original = tt = objx;
-        arriba = obj;
+    public void setTiempo(float tiempo,bool arriba) {
+        original = actual = tiempo;
+        this.arriba = arriba;
         if (arriba) {
             Destroy(transform.GetChild(0).gameObject);
         }
@@ -28,8 +28,8 @@ public class Tiempo : MonoBehaviour {
     }
 
     public string wtiempo() {
-        int seconds = (int)tt % 60;
-        int minutes = (int)tt / 60;
+        int seconds = (int)actual % 60;
+        int minutes = (int)actual / 60;
         return "" + string.Format("{0:00}:{1:00}",minutes,seconds);
     }
 
@@ -39,9 +39,9 @@ public class Tiempo : MonoBehaviour {
 
     public float getTiempo () {
         if (original != 0f) {
-            return  (((original*2f)-tt)/2f);
+            return  (((original*2f)-actual)/2f);
         } else {
-            return tt;
+            return actual;
         }
     }
 
@@ -49,10 +49,10 @@ public class Tiempo : MonoBehaviour {
     private void Update() {
         if (activa) {
             if (arriba) {
-                tt += Time.deltaTime;
+                actual += Time.deltaTime;
             } else {
-                tt -= Time.deltaTime;
-                if (tt <= 0) {
+                actual -= Time.deltaTime;
+                if (actual <= 0) {
                     setFin();
                     cam.loose();
                 }

@@ -151,18 +151,18 @@ public class ZombieCam : MonoBehaviour, ICamara, Ijuego {
                 putZombies(new Vector3(ultimos.x, 0, ultimos.z + 3));
             }
             map = new Maps(padre);
-            tiempo.setTea(0f,true);
+            tiempo.setTiempo(0f,true);
         } else if (GameData.TipoCarga == 1) {
             map = new Maps();
             map.parse(this);
-            tiempo.setTea(map.getTiempo(), map.getTiempo() == 0f ? true : false);
+            tiempo.setTiempo(map.getTiempo(), map.getTiempo() == 0f ? true : false);
             if (GameData.ids != 0) {
                 GameData.TipoCarga = 2;
             }
         } else if (GameData.TipoCarga == 2) {
             map = new Maps(GameData.servidor + "get.aspx");
             map.parse(this);
-            tiempo.setTea(map.getTiempo(),false);
+            tiempo.setTiempo(map.getTiempo(),false);
         }
         tiempoFormato = tiempo.wtiempo();
 
