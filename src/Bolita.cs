@@ -9,7 +9,7 @@ public class Bolita : MonoBehaviour {
 
     private void Awake() {
         cam = Camera.main.GetComponent<Ijuego>();
-        float ratio = ((float)Screen.width) / ((float)Screen.height);
+        float ratio = (float)Screen.width / Screen.height;
         mg = 25 * ratio;
     }
 
@@ -18,7 +18,7 @@ public class Bolita : MonoBehaviour {
     }
 
     public void arrastra(BaseEventData evt) {
-        Vector3 actual = (Vector3) (evt as PointerEventData).position;
+        Vector3 actual = (evt as PointerEventData).position;
         transform.position = Vector3.ClampMagnitude(actual - ini,mg) + ini;
         Vector3 fin = transform.position;
         /* recupera el angulo*/

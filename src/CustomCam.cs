@@ -113,11 +113,11 @@ public class CustomCam : MonoBehaviour,ICamara{
 	}
 
 	private void personaje(int obj){
-		PlayerPrefs.SetInt("p",(int)obj);
+		PlayerPrefs.SetInt("p",obj);
 		PlayerPrefs.Save();
 	}
 	private void setStage(int obj){
-		PlayerPrefs.SetInt("s",(int)obj);
+		PlayerPrefs.SetInt("s",obj);
 		PlayerPrefs.Save();
 	}
 	

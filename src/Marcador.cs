@@ -20,7 +20,7 @@ public class Marcador : MonoBehaviour {
     public void setText(float f) {
         int seconds = (int)f % 60;
         int minutes = (int)f / 60;
-        text.text = "" + string.Format("{0:00}:{1:00}", minutes, seconds);
+        text.text = string.Format("{0:00}:{1:00}", minutes, seconds);
         if (GameData.TipoCarga==0) {
             Destroy(transform.GetChild(5).gameObject);
         }

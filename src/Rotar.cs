@@ -8,8 +8,7 @@ public class Rotar : MonoBehaviour {
     private void Start() {
         rota = 90;
         rig = GetComponent<Rigidbody>();
-        Animator anim = GetComponent<Animator>();
-        anim.SetInteger("x", 5);
+        GetComponent<Animator>().SetInteger("x", 5);
     }
 
     private void Update() {

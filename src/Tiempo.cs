@@ -30,7 +30,7 @@ public class Tiempo : MonoBehaviour {
     public string wtiempo() {
         int seconds = (int)actual % 60;
         int minutes = (int)actual / 60;
-        return "" + string.Format("{0:00}:{1:00}",minutes,seconds);
+        return string.Format("{0:00}:{1:00}",minutes,seconds);
     }
 
     public void setFin() {

@@ -424,8 +424,7 @@ public class ZombieCam : MonoBehaviour, ICamara, Ijuego {
 
         Vector3 pos = p.transform.position;
         if (tipo == 2) {
-            Vector3 eu = new Vector3(0f,90f,0f);
-            p.transform.Rotate(eu);
+            p.transform.Rotate(new Vector3(0f,90f,0f));
             pos.x = x - 3;
             pos.z = z;
             creaMoneda(pos);
