@@ -429,13 +429,13 @@ public class JuegoCam : MonoBehaviour,ICamara,Ijuego  {
 	private void mueveCam(){
 		// Moves the camera to the other side of the character by negating offset.x and the yaw.
 		offset.x=offset.x*-1;
-		Vector3 qu;
+		Vector3 angulos;
 		if(tipoCam){
-			qu=new Vector3(43.14360f,-75.22436f,0.002298128f);	
+			angulos=new Vector3(43.14360f,-75.22436f,0.002298128f);	
 		}else{
-			qu=new Vector3(43.14360f,75.22436f,0.002298128f);
+			angulos=new Vector3(43.14360f,75.22436f,0.002298128f);
 		}
-		transform.rotation=Quaternion.Euler(qu);
+		transform.rotation=Quaternion.Euler(angulos);
 	}
 	
 	private IEnumerator sube(Maps map){

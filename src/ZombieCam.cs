@@ -498,13 +498,13 @@ public class ZombieCam : MonoBehaviour, ICamara, Ijuego {
 
     private void mueveCam() {
         offset.x = offset.x * -1; 
-        Vector3 start;
+        Vector3 angulos;
         if (tipoCam) {
-            start = new Vector3(43.1436f,-75.22436f,0.002298128f);
+            angulos = new Vector3(43.1436f,-75.22436f,0.002298128f);
         } else {
-            start = new Vector3(43.1436f, 75.22436f, 0.002298128f);
+            angulos = new Vector3(43.1436f, 75.22436f, 0.002298128f);
         }
-        transform.rotation = Quaternion.Euler(start);
+        transform.rotation = Quaternion.Euler(angulos);
     }
 
     private IEnumerator sube(Maps map) {
